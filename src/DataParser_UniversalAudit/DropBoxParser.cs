@@ -99,6 +99,7 @@ namespace DataParser
                                                                .Where(evt => !SpecificationFilters.Satisfied(evt));
                     if (m_bFirstTime)
                     {
+                        newEvts = newEvts.ToList();
                         string temp = m_dtTempTopRecord.ToString();
                         RightDataInRegistry(temp);
                         RegValue = temp;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using ParserInterfaces;
 using Newtonsoft.Json.Linq;
-using XMLParser;
 using Errors;
 using Newtonsoft.Json;
 namespace DataParser

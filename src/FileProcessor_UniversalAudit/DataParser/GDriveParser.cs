@@ -1,6 +1,5 @@
 namespace DataParser
 {
-    using Exceptions;
     using Newtonsoft.Json.Linq;
     using ParserInterfaces;
     using System;

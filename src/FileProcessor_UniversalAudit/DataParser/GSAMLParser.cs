@@ -1,6 +1,5 @@
 namespace DataParser
 {
-    using Exceptions;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using ParserInterfaces;

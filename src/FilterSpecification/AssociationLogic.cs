@@ -1,0 +1,8 @@
+namespace FilterSpecification
+{
+    public enum AssociationLogic
+    {
+        AND,
+        OR
+    }
+}

@@ -1,0 +1,13 @@
+namespace FilterSpecification
+{
+    public enum ComparisonLogic
+    {
+        Equal,
+        NotEqual,
+        StartWith,
+        EndWith,
+        Contains,
+        NotContains,
+        Between
+    }
+}

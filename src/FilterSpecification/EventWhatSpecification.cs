@@ -1,0 +1,11 @@
+using ParserInterfaces;
+
+namespace FilterSpecification
+{
+    public class EventWhatSpecification : EventFieldSpecification<string>
+    {
+        public EventWhatSpecification(IComparison<string> comparison) : base(comparison, evt => evt.What)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ParserInterfaces
+{
+    public enum EventSeverity
+    {
+        Low,
+        Medium,
+        High
+    }
+}

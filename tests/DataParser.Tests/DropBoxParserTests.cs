@@ -81,5 +81,56 @@ namespace DataParser.Tests
                 Assert.Equal(new DateTime(2020, 1, 1, 10, 0, 0), evt.When);
             }
         }
+
+        [Fact]
+        public void FirstRunOfABareArrayPassesItsEmptyEventsThroughTheRules()
+        {
+            using (ComponentFolder folder = new ComponentFolder("DropBox"))
+            {
+                folder.Write("ParserMetaData/Filter.xml", "<EventFilters AssociationLogic=\"OR\"><Filters><FieldFilters AssociationLogic=\"AND\">"
+                    + "<Who ComparisonLogic=\"StartWith\" Value=\"a\" /><What ComparisonLogic=\"EndWith\" Value=\"b\" /><Where ComparisonLogic=\"Contains\" Value=\"c\" /></FieldFilters>"
+                    + "<FieldFilters><From ComparisonLogic=\"NotContains\" Value=\"d\" /></FieldFilters></Filters></EventFilters>");
+                folder.Write("ParserMetaData/Severity.xml", "<SeverityValues><High><FieldValue Who=\"alice@example.com\" /></High></SeverityValues>");
+                string file = folder.RawData("run1.json", "[" + Record("2020-01-05T10:00:00Z", "alice@example.com", "/a.txt", "file", "file_add") + "]");
+                DropBoxParser parser = new DropBoxParser(component, "OAuth");
+
+                Assert.Empty(parser.ParseEvents(file));
+                Assert.False(parser.FlagForDataInsertion());
+                Assert.Equal(new DateTime(2020, 1, 5, 10, 0, 0), Convert.ToDateTime(Registered("Record")));
+            }
+        }
+
+        [Fact]
+        public void SyslogWithEmptyTagsStoresNothing()
+        {
+            using (ComponentFolder folder = new ComponentFolder("DropBox"))
+            {
+                string file = folder.RawData("tags.txt", "<Who></Who>\n<When></When>\n<What></What>\n<Where></Where>\n<From></From>\n"
+                                                       + "<Operation></Operation>\n<ObjectName></ObjectName>\n<ObjectType></ObjectType>\n<Severity></Severity>\n");
+                DropBoxParser parser = new DropBoxParser(component, "Without Column");
+
+                Assert.Null(parser.ParseEvents(file).Single().Who);
+                Assert.False(parser.FlagForDataInsertion());
+            }
+        }
+
+        [Fact]
+        public void SyslogUnixTimesAreReadAndFarFutureOnesAreReportedInTheRegistry()
+        {
+            using (ComponentFolder folder = new ComponentFolder("DropBox"))
+            {
+                string tags = "<Who>alice</Who>\n<When>{0}</When>\n<What>w</What>\n<Where>dc1</Where>\n<From>10.3.3.3</From>\n"
+                            + "<Operation>modify</Operation>\n<ObjectName>rule7</ObjectName>\n<ObjectType>rule</ObjectType>\n<Severity>Low</Severity>\n";
+                DropBoxParser parser = new DropBoxParser(component, "With Column");
+                AuditEvent evt = parser.ParseEvents(folder.RawData("unix.txt", string.Format(tags, "1577872800"))).Single();
+                Assert.Equal(new DateTime(2020, 1, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime(), evt.When);
+                Assert.Null(Registered("DT_INST"));
+
+                parser = new DropBoxParser(component, "With Column");
+                Assert.Null(parser.ParseEvents(folder.RawData("future.txt", string.Format(tags, "99999999999"))).Single().Who);
+                Assert.False(parser.FlagForDataInsertion());
+                Assert.EndsWith("Reason : Problem in datetime parsing", Registered("DT_INST"));
+            }
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace DataParser.Tests
                 Assert.Equal(new DateTime(2020, 1, 2, 10, 0, 0), Convert.ToDateTime(Registered("Record")));
 
                 string second = folder.RawData("run2.json", "{'events':[" + Record("2020-01-01T09:00:00Z", "bob@example.com", "/Docs/old.txt", "file", "file_delete")
-                                                        + "," + Record("2020-01-02T10:00:00Z", "bob@example.com", "/Docs/b.txt", "file", "file_add")
+                                                        + "," + Record("2020-01-02T09:00:00Z", "bob@example.com", "/Docs/b.txt", "file", "file_add")
                                                         + "," + Record("2020-01-03T11:00:00Z", "alice@example.com", "/Docs/New", "folder", "file_rename") + "]}");
                 parser = new DropBoxParser(component, "OAuth");
                 List<AuditEvent> events = parser.ParseEvents(second).ToList();

@@ -69,6 +69,10 @@ namespace DataParser
                     {
                         m_bFirstTime = false;
                     }
+                    else
+                    {
+                        m_bFirstTime = true;
+                    }
                 }
 
                 bDataInsertion = false;
@@ -246,18 +250,19 @@ namespace DataParser
             if (FirstRecordTime != DateTime.MinValue)
             {
 
-                string checksumValue_forLastWrittenRecord = CalculateChecksum(RegValue);
-                string checksumValue_forNewRecord = CalculateChecksum(timeForReg);
-
                 int compare = DateTime.Compare(t, FirstRecordTime);
 
-                if (compare > 0 && checksumValue_forLastWrittenRecord != checksumValue_forNewRecord)
+                if (compare > 0)
                 {
                     evnt = new AuditEvent(server, objectName, objectType, who, t, operation, what, where, serverity, comp, srcIP_port);
                     bDataInsertion = true;
 
                     var write = timeForReg;
-                    RightDataInRegistry(write);
+                    if (m_dtTempTopRecord < t)
+                    {
+                        m_dtTempTopRecord = t;
+                        RightDataInRegistry(write);
+                    }
                 }
             }
             

@@ -11,5 +11,6 @@ namespace XMLManager
         public Field Where { get; set; }
         public Field Who { get; set; }
         public Field From { get; set; }
+        public Field Component { get; set; }
     }
 }

@@ -49,18 +49,35 @@ namespace DataParser.Tests
 
                 string second = folder.RawData("run2.json", "{'events':[" + Record("2020-01-01T09:00:00Z", "bob@example.com", "/Docs/old.txt", "file", "file_delete")
                                                         + "," + Record("2020-01-02T09:00:00Z", "bob@example.com", "/Docs/b.txt", "file", "file_add")
+                                                        + "," + Record("2020-02-01T10:00:00Z", "bob@example.com", "/Docs/c.txt", "file", "file_add")
                                                         + "," + Record("2020-01-03T11:00:00Z", "alice@example.com", "/Docs/New", "folder", "file_rename") + "]}");
                 parser = new DropBoxParser(component, "OAuth");
                 List<AuditEvent> events = parser.ParseEvents(second).ToList();
 
                 Assert.True(parser.FlagForDataInsertion());
-                Assert.Equal(3, events.Count);
+                Assert.Equal(4, events.Count);
                 Assert.All(events.Take(2), e => Assert.Null(e.Who));
-                AuditEvent rename = events[2];
+                // 02/01/2020 10:00:00 has the digits of the mark 01/02/2020 10:00:00.
+                Assert.Equal("c.txt", events[2].ObjectName);
+                AuditEvent rename = events[3];
                 Assert.Equal(new[] { "DropboxTeam", "New", "folder", "alice@example.com", "File_Rename", "Changed files and/or folders", "DropboxTeam", component, "10.2.2.1", "Low" },
                              new[] { rename.ServerName, rename.ObjectName, rename.ObjectType, rename.Who, rename.Operation, rename.What, rename.Where, rename.Component, rename.From, rename.Severity });
                 Assert.Equal(new DateTime(2020, 1, 3, 11, 0, 0), rename.When);
-                Assert.Equal(new DateTime(2020, 1, 3, 11, 0, 0), Convert.ToDateTime(Registered("Record")));
+                Assert.Equal(new DateTime(2020, 2, 1, 10, 0, 0), Convert.ToDateTime(Registered("Record")));
+            }
+        }
+
+        [Fact]
+        public void AFirstRunOnNoRecordsLeavesTheNextRunAFirstRun()
+        {
+            using (ComponentFolder folder = new ComponentFolder("DropBox"))
+            {
+                Assert.Empty(new DropBoxParser(component, "OAuth").ParseEvents(folder.RawData("run1.json", "{'events':[]}")));
+
+                DropBoxParser parser = new DropBoxParser(component, "OAuth");
+                parser.ParseEvents(folder.RawData("run2.json", "{'events':[" + Record("2020-01-05T10:00:00Z", "alice@example.com", "/a.txt", "file", "file_add") + "]}")).ToList();
+                Assert.False(parser.FlagForDataInsertion());
+                Assert.Equal(new DateTime(2020, 1, 5, 10, 0, 0), Convert.ToDateTime(Registered("Record")));
             }
         }
 

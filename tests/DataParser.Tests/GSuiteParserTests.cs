@@ -35,14 +35,17 @@ namespace DataParser.Tests
                 Item("drive", "{'name':'edit','parameters':[{'name':'primary_event','boolValue':true},{'name':'doc_title','value':'Plan'},{'name':'doc_type','value':'document'}]},"
                             + "{'name':'view','parameters':[{'name':'primary_event','boolValue':false},{'name':'doc_title','value':'Plan'},{'name':'doc_type','value':'document'}]},"
                             + "{'name':'trash','parameters':[{'name':'primary_event','boolValue':true},{'name':'doc_title','value':'Old'},{'name':'doc_type','value':'folder'}]}"),
-                Item("drive", "{'name':'view','parameters':[{'name':'primary_event','boolValue':false},{'name':'doc_title','value':'Hidden'},{'name':'doc_type','value':'document'}]}"));
+                Item("drive", "{'name':'view','parameters':[{'name':'primary_event','boolValue':false},{'name':'doc_title','value':'Hidden'},{'name':'doc_type','value':'document'}]}"),
+                Item("drive", "{'name':'change_user_access','parameters':[{'name':'primary_event','boolValue':true},{'name':'doc_title','value':'Plan'},{'name':'doc_type','value':'document'},"
+                            + "{'name':'target_user','value':'bob@example.com'},{'name':'old_value','multiValue':'can_view'},{'name':'new_value','multiValue':'can_edit'}]}"));
 
-            Assert.Equal(2, events.Count);
+            Assert.Equal(3, events.Count);
             AuditEvent edit = events[0];
             Assert.Equal(new[] { "GSuite", "Plan", "file", "alice@example.com", "edit", "Item Edited : Plan.", "N/A", "GComp", "10.0.0.1", "Low" },
                          new[] { edit.ServerName, edit.ObjectName, edit.ObjectType, edit.Who, edit.Operation, edit.What, edit.Where, edit.Component, edit.From, edit.Severity });
             Assert.Equal(When, edit.When);
             Assert.Equal(new[] { "trash", "folder", "Item Trashed : Old." }, new[] { events[1].Operation, events[1].ObjectType, events[1].What });
+            Assert.Equal("Access scope for bob@example.com changed from : can_view to : can_edit.", events[2].What);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Errors;
+using Newtonsoft.Json.Linq;
 using ParserInterfaces;
 using Xunit;
 
@@ -34,15 +35,18 @@ namespace DataParser.Tests
                     + "<FieldsSource Condition=\"TRUE\" ConditionValue=\"(suspicious)\" ConditionValueSeperator=\" \"><Name>suspicious</Name></FieldsSource></FieldsSource></What>"
                     + "<When><FieldsSource><FieldsSource><Name>id</Name><Name>time</Name></FieldsSource></FieldsSource></When>"
                     + "<Who><FieldsSource><FieldsSource><Name>N/A</Name></FieldsSource><FieldsSource><Name>actor</Name><Name>email</Name></FieldsSource></FieldsSource></Who>"
+                    + "<Component><FieldsSource><FieldsSource><Name>id</Name><Name>applicationName</Name></FieldsSource></FieldsSource></Component>"
                     + "</FieldsMapping>");
                 string item = "{'id':{'time':'2020-01-01T10:00:00Z','applicationName':'meet'},'actor':{'email':'alice@example.com'},'operationKey':'action','action':'join',"
                             + "'events':[{'type':'call','name':'call_ended'},{'type':'room','name':'x'}]";
                 string file = folder.RawData("activities.json", "{'items':[" + item + ",'suspicious':true}," + item + "}]}");
 
-                AuditEvent[] events = new GSuiteParser("GComp").ParseEvents(file).ToArray();
+                GSuiteParser parser = new GSuiteParser("GComp");
+                AuditEvent[] events = parser.ParseEvents(file).ToArray();
 
                 Assert.Equal(new[] { "room", "join", "call_ended (suspicious)", null }, new[] { events[0].ObjectName, events[0].Operation, events[0].What, events[0].Who });
                 Assert.Equal("call_ended", events[1].What);
+                Assert.Equal("meet", (string)parser.GetFieldComponent(JObject.Parse(item + "}")));
             }
         }
     }

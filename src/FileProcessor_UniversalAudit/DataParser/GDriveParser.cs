@@ -190,7 +190,7 @@ namespace DataParser
                     JObject change_user_access_newValueParams = new JObject();
                     change_user_access_newValueParams.Add("name", "new_value");
 
-                    what = "Access scope for " + GetPrimaryEventsParametersFieldValue(evt, "value", change_user_access_targetUserParams) + " to : " + GetPrimaryEventsParametersFieldValue(evt, "multiValue", change_user_access_oldValueParams) + " for : " + GetPrimaryEventsParametersFieldValue(evt, "multiValue", change_user_access_newValueParams) + ".";
+                    what = "Access scope for " + GetPrimaryEventsParametersFieldValue(evt, "value", change_user_access_targetUserParams) + " changed from : " + GetPrimaryEventsParametersFieldValue(evt, "multiValue", change_user_access_oldValueParams) + " to : " + GetPrimaryEventsParametersFieldValue(evt, "multiValue", change_user_access_newValueParams) + ".";
                     break;
                 case "team_drive_membership_change":
                     JObject tdmc_TParams = new JObject();
@@ -345,7 +345,7 @@ namespace DataParser
                     JObject change_user_access_newValueParams = new JObject();
                     change_user_access_newValueParams.Add("name", "new_value");
 
-                    what = "Access scope for " + defaultParser.GetEventParameterFieldValue(evt, "value", change_user_access_targetUserParams) + " to : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", change_user_access_oldValueParams) + " for : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", change_user_access_newValueParams) + ".";
+                    what = "Access scope for " + defaultParser.GetEventParameterFieldValue(evt, "value", change_user_access_targetUserParams) + " changed from : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", change_user_access_oldValueParams) + " to : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", change_user_access_newValueParams) + ".";
                     break;
                 case "team_drive_membership_change":
                     JObject tdmc_TParams = new JObject();

@@ -712,7 +712,7 @@ namespace DataParser
         }
         public virtual JToken GetFieldComponent(JToken evt)
         {
-            return GetField(this.fieldsMapping.Who, evt);
+            return GetField(this.fieldsMapping.Component, evt);
         }
         public virtual JToken GetFieldFrom(JToken evt)
         {

@@ -52,8 +52,8 @@ namespace DataParser
 
         private AuditEvent SelectMapped(JToken evt)
         {
-            string obn = (string)GetFieldObjectName(evt);
-            string obt = (string)GetFieldObjectType(evt);
+            string objectName = (string)GetFieldObjectName(evt);
+            string objectType = (string)GetFieldObjectType(evt);
             string who = (string)GetFieldWho(evt);
             DateTime when = (DateTime)GetFieldWhen(evt);
             string operation = (string)GetFieldOperation(evt);
@@ -64,7 +64,7 @@ namespace DataParser
             string severity = "";
             string srcIP_port = (string)GetFieldFrom(evt);
             when = when.ToLocalTime();
-            AuditEvent au = new AuditEvent(server, obn, obt, who, when, operation, what, where, severity, comp, srcIP_port);
+            AuditEvent au = new AuditEvent(server, objectName, objectType, who, when, operation, what, where, severity, comp, srcIP_port);
             return au;
         }
 

@@ -2225,9 +2225,9 @@ namespace DataParser
             DateTime when = (DateTime)defaultParser.GetFieldWhen(evt);
             String where = defaultParser.GetFieldWhere(evt).ToString();
             String vendor = "GSuite";
-            String domain = "";
+            String severity = "";
             String component = defaultParser.GetFieldComponentName(evt);
-            String appIP = defaultParser.GetFieldFrom(evt).ToString();
+            String from = defaultParser.GetFieldFrom(evt).ToString();
 
             IEnumerable<JToken> events = GetPrimaryEvents(evt);
             foreach (var eventItr in events)
@@ -2237,7 +2237,7 @@ namespace DataParser
                 string action = eventItr["name"].ToString();
                 string what = GetFieldWhatMulti(eventItr).ToString();
 
-                AuditEvent aEvent = new AuditEvent(vendor, objName, type, who, when, action, what, where, domain, component, appIP);
+                AuditEvent aEvent = new AuditEvent(vendor, objName, type, who, when, action, what, where, severity, component, from);
                 mappedEvents.Add(aEvent);
             }
 

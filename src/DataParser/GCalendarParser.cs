@@ -303,20 +303,20 @@ namespace DataParser
             DateTime when = (DateTime) defaultParser.GetFieldWhen(evt);
             string from = defaultParser.GetFieldFrom(evt).ToString();
             string where = defaultParser.GetFieldWhere(evt).ToString();
-            string domainPath = ""; //not available for Gsuite
+            string severity = ""; //not available for Gsuite
             string compName = defaultParser.GetFieldComponentName(evt);
             IEnumerable<JToken> primaryEvents = GetPrimaryEvents(evt);
 
-            foreach (JToken eventOffering in primaryEvents)
+            foreach (JToken primaryEvent in primaryEvents)
             {
                 
                 // Take the name and value and feed them into AuditEvent
-                string objName = GetFieldObjectNameMulti(eventOffering).ToString();
-                string what = eventOffering["name"].ToString();
-                string whatDoing = GetFieldWhatMulti(eventOffering).ToString();
+                string objName = GetFieldObjectNameMulti(primaryEvent).ToString();
+                string operation = primaryEvent["name"].ToString();
+                string what = GetFieldWhatMulti(primaryEvent).ToString();
 
                 AuditEvent eventObj = new AuditEvent(
-                   service, objName, "Google Calendar", who, when, what, whatDoing, where, domainPath, compName, from);
+                   service, objName, "Google Calendar", who, when, operation, what, where, severity, compName, from);
                 ret.Add(eventObj);
             }
 

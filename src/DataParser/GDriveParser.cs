@@ -90,8 +90,8 @@ namespace DataParser
             string what = "";
             string where = (string)GetFieldWhere(evt);
             string applicationName = "GSuite";
-            string dst_obj_name = "";
-            string src_obj_name = "";
+            string component = "";
+            string severity = "";
             string from = (string)GetFieldFrom(evt);
 
             switch (operation)
@@ -219,7 +219,7 @@ namespace DataParser
                     break;
             }
 
-            AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, src_obj_name, dst_obj_name, from);
+            AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, severity, component, from);
             return mappedEvent;
         }
 
@@ -390,7 +390,7 @@ namespace DataParser
             DateTime when = (DateTime)GetFieldWhen(evt);
             string where = GetFieldWhere(evt).ToString();
             string applicationName = "GSuite";
-            string src_object_name = "";
+            string severity = "";
             string component = defaultParser.GetFieldComponentName(evt);
             string from = GetFieldFrom(evt).ToString();
 
@@ -403,7 +403,7 @@ namespace DataParser
                 string operation = pEvt["name"].ToString();
                 string what = GetFieldWhatMulti(pEvt).ToString();
 
-                AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, src_object_name, component, from);
+                AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, severity, component, from);
                 listAuditEvent.Add(mappedEvent);
             }
 

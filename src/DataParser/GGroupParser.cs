@@ -201,26 +201,26 @@ namespace DataParser
 
         public IEnumerable<AuditEvent> SelectMappedMultiple(JToken evt)
         {
-            List<AuditEvent> res = new List<AuditEvent>();
-            string objtype = "groups";
+            List<AuditEvent> mappedEvents = new List<AuditEvent>();
+            string objectType = "groups";
             string who = (string)defaultParser.GetFieldWho(evt);
             DateTime when = (DateTime)defaultParser.GetFieldWhen(evt);
             string where = defaultParser.GetFieldWhere(evt).ToString();
             string origin = "GSuite";
-            string details = "";
-            string category = defaultParser.GetFieldComponentName(evt);
+            string severity = "";
+            string component = defaultParser.GetFieldComponentName(evt);
             string from = defaultParser.GetFieldFrom(evt).ToString();
 
-            IEnumerable<JToken> empList = GetPrimaryEvents(evt);
-            foreach (var emp in empList)
+            IEnumerable<JToken> primaryEvents = GetPrimaryEvents(evt);
+            foreach (var primaryEvent in primaryEvents)
             {
-                var objname = GetFieldObjectNameMulti(emp).ToString();
-                var actionName = emp["name"].ToString();
-                var action = GetFieldWhatMulti(emp).ToString();
-                AuditEvent auditInfo = new AuditEvent(origin, objname, objtype, who, when, actionName, action, where, details, category, from);
-                res.Add(auditInfo);
+                var objectName = GetFieldObjectNameMulti(primaryEvent).ToString();
+                var operation = primaryEvent["name"].ToString();
+                var what = GetFieldWhatMulti(primaryEvent).ToString();
+                AuditEvent mappedEvent = new AuditEvent(origin, objectName, objectType, who, when, operation, what, where, severity, component, from);
+                mappedEvents.Add(mappedEvent);
             }
-            return res;
+            return mappedEvents;
         }
     }
 }

@@ -84,24 +84,24 @@ namespace DataParser
 
             List<AuditEvent> multipleEvents = new List<AuditEvent>();
             string who = (string)defaultParser.GetFieldWho(evt);
-            string whatType = "chat";
-            string what;
-            string parameters = "N/A";
+            string objectType = "chat";
+            string operation;
+            string objectName = "N/A";
             DateTime when = (DateTime)defaultParser.GetFieldWhen(evt);
-            string wheres = defaultParser.GetFieldWhere(evt)+"";
+            string where = defaultParser.GetFieldWhere(evt)+"";
             string platform = "GSuite";
-            string sourceIP = "";
+            string severity = "";
             string component = defaultParser.GetFieldComponentName(evt);
-            string fromWhere = defaultParser.GetFieldFrom(evt)+"";
+            string from = defaultParser.GetFieldFrom(evt)+"";
             
             foreach(JToken primaryEvent in GetPrimaryEvents(evt))
             {
-                // Get what based on activity
-                what = (primaryEvent["name"])+"";
-                string whatMulti = GetFieldWhatMulti(primaryEvent, who)+"";
+                // Get operation based on activity
+                operation = (primaryEvent["name"])+"";
+                string what = GetFieldWhatMulti(primaryEvent, who)+"";
 
-                AuditEvent ae = new AuditEvent(platform, parameters, whatType, who, when, what,
-                        whatMulti, wheres, sourceIP, component, fromWhere);
+                AuditEvent ae = new AuditEvent(platform, objectName, objectType, who, when, operation,
+                        what, where, severity, component, from);
 
                 multipleEvents.Add(ae);
             }

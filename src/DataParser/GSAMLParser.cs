@@ -62,7 +62,7 @@ namespace DataParser
             DateTime when = (DateTime)defaultParser.GetFieldWhen(evt);
             string where = (string)defaultParser.GetFieldWhere(evt);
             string applicationName = "GSuite";
-            string src_object_name = "";
+            string severity = "";
             string component = defaultParser.GetFieldComponentName(evt);
             string from = (string)defaultParser.GetFieldFrom(evt);
 
@@ -72,7 +72,7 @@ namespace DataParser
                 string operation = pEvt["name"].ToString();
                 string what = GetFieldWhatMulti(pEvt, who).ToString();
 
-                AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, src_object_name, component, from);
+                AuditEvent mappedEvent = new AuditEvent(applicationName, objectName, objectType, who, when, operation, what, where, severity, component, from);
                 listAuditEvent.Add(mappedEvent);
             }
 

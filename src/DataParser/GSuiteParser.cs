@@ -111,10 +111,10 @@ namespace DataParser
                 string what = (string)GetFieldWhat(evt);
                 string where = (string)GetFieldWhere(evt);
                 string source = "GSuite";
-                string auditType = "";
+                string severity = "";
                 string component = "";
                 string from = (string)GetFieldFrom(evt);
-                internalEvt = new AuditEvent(source, objectName, objectType, who, when, operation, what, where, auditType, component, from);
+                internalEvt = new AuditEvent(source, objectName, objectType, who, when, operation, what, where, severity, component, from);
             }
             return internalEvt;
         }

@@ -24,19 +24,19 @@ namespace DataParser
         private JToken GetFieldWhatMulti(JToken evt, string who)
         {
             string msg = "";
-            string device = GetFieldObjectNameMulti(evt).ToString();
+            string appName = GetFieldObjectNameMulti(evt).ToString();
             string action = evt["name"].ToString();
             switch (action)
             {
                 case "authorize":
                     JObject param1 = new JObject();
                     param1.Add("name", "scope");
-                    msg = who + " Authorized access to : " + device + " for scopes : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", param1) + ".";
+                    msg = who + " Authorized access to : " + appName + " for scopes : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", param1) + ".";
                     break;
                 case "revoke":
                     JObject param21 = new JObject();
                     param21.Add("name", "scope");
-                    msg = who + " Revoked access from : " + device + " for scopes : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", param21) + ".";
+                    msg = who + " Revoked access from : " + appName + " for scopes : " + defaultParser.GetEventParameterFieldValue(evt, "multiValue", param21) + ".";
                     break;
                 default:
                     msg = "";
@@ -52,26 +52,26 @@ namespace DataParser
 
         public IEnumerable<AuditEvent> SelectMappedMultiple(JToken evt)
         {
-            List<AuditEvent> res = new List<AuditEvent>();
+            List<AuditEvent> mappedEvents = new List<AuditEvent>();
             string who = (string)defaultParser.GetFieldWho(evt);
             DateTime when = (DateTime)defaultParser.GetFieldWhen(evt);
             string where = (string)defaultParser.GetFieldWhere(evt);
             string origin = "GSuite";
-            string objtype = "Token";
-            string details = "";
-            string category = defaultParser.GetFieldComponentName(evt);
+            string objectType = "Token";
+            string severity = "";
+            string component = defaultParser.GetFieldComponentName(evt);
             string from = (string)defaultParser.GetFieldFrom(evt);
 
-            IEnumerable<JToken> empList = GetPrimaryEvents(evt);
-            foreach (var emp in empList)
+            IEnumerable<JToken> primaryEvents = GetPrimaryEvents(evt);
+            foreach (var primaryEvent in primaryEvents)
             {
-                var objname = GetFieldObjectNameMulti(emp).ToString();
-                var actionName = emp["name"].ToString();
-                var action = GetFieldWhatMulti(emp,who).ToString();
-                AuditEvent auditInfo = new AuditEvent(origin, objname, objtype, who, when, actionName, action, where, details, category, from);
-                res.Add(auditInfo);
+                var objectName = GetFieldObjectNameMulti(primaryEvent).ToString();
+                var operation = primaryEvent["name"].ToString();
+                var what = GetFieldWhatMulti(primaryEvent,who).ToString();
+                AuditEvent mappedEvent = new AuditEvent(origin, objectName, objectType, who, when, operation, what, where, severity, component, from);
+                mappedEvents.Add(mappedEvent);
             }
-            return res;
+            return mappedEvents;
         }
     }
 }

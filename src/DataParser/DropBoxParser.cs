@@ -105,7 +105,7 @@ namespace DataParser
                     {
                         newEvts = newEvts.ToList();
                         string temp = m_dtTempTopRecord.ToString();
-                        RightDataInRegistry(temp);
+                        WriteDataInRegistry(temp);
                         RegValue = temp;
                     }
                 }
@@ -216,7 +216,7 @@ namespace DataParser
             }
             string server = strCloudName;
             string comp = this.componentName;
-            string serverity = "";
+            string severity = "";
             string srcIP_port = (string)GetFieldFrom(evt);
 
             if (objectName == "" || objectName == null)
@@ -254,14 +254,13 @@ namespace DataParser
 
                 if (compare > 0)
                 {
-                    evnt = new AuditEvent(server, objectName, objectType, who, t, operation, what, where, serverity, comp, srcIP_port);
+                    evnt = new AuditEvent(server, objectName, objectType, who, t, operation, what, where, severity, comp, srcIP_port);
                     bDataInsertion = true;
 
-                    var write = timeForReg;
                     if (m_dtTempTopRecord < t)
                     {
                         m_dtTempTopRecord = t;
-                        RightDataInRegistry(write);
+                        WriteDataInRegistry(timeForReg);
                     }
                 }
             }
@@ -368,7 +367,7 @@ namespace DataParser
 
         }
 
-        private void RightDataInRegistry(string stringForRegistryEntry)
+        private void WriteDataInRegistry(string stringForRegistryEntry)
         {
             new RegErrorHandler("SysazoAuditor Suite\\SysazoAuditor Suite\\ActLogs\\" + componentName + "\\Universal\\Record").HandleError(stringForRegistryEntry);
         }
@@ -417,17 +416,17 @@ namespace DataParser
 
         private string SysLogDeviceName(string filePath)
         {
-            string CloudName = "";
+            string deviceName = "";
 
             filePath = filePath.Substring(0, filePath.LastIndexOf("RawData"));
             filePath = filePath + @"DeviceName.dat";
             if (File.Exists(filePath))
             {
-                CloudName = File.ReadAllText(filePath);
-                CloudName = CloudName.Replace("\0", string.Empty);
+                deviceName = File.ReadAllText(filePath);
+                deviceName = deviceName.Replace("\0", string.Empty);
             }
 
-            return CloudName;
+            return deviceName;
         }
 
         ////for Syslog : pre-defined tags (with and without column)
@@ -566,7 +565,6 @@ namespace DataParser
 
             string servername = SysLogDeviceName(filename);
             string comp = this.componentName;
-            string sev = severity;
             DateTime dt = DateTime.Now;
 
             DateTime dtValue = dt;
@@ -612,7 +610,7 @@ namespace DataParser
             }
             else
             {
-                evnt = new AuditEvent(servername, objectname, objecttype, who, dtValue, operation, what, where, sev, comp, from);
+                evnt = new AuditEvent(servername, objectname, objecttype, who, dtValue, operation, what, where, severity, comp, from);
                 this.bDataInsertion = true;
             }
 

@@ -949,82 +949,82 @@ namespace DataParser
         protected void CustomMappingFile(string filePath)
         {
             string myReadFile = filePath + "\\CustomMapping.txt";
-            using (StreamReader outputFile = new StreamReader(myReadFile))
+            using (StreamReader reader = new StreamReader(myReadFile))
             {
-                while (outputFile.Peek() >= 0)
+                while (reader.Peek() >= 0)
                 {
-                    string outteLine = outputFile.ReadLine();
+                    string line = reader.ReadLine();
 
-                    outteLine = outteLine.Trim();
-                    outteLine = outteLine.Replace('\0', ' ');
-                    outteLine = outteLine.Replace(" ", "");
+                    line = line.Trim();
+                    line = line.Replace('\0', ' ');
+                    line = line.Replace(" ", "");
 
-                    if (outteLine.Contains("<Who>"))
+                    if (line.Contains("<Who>"))
                     {
-                        outteLine = outteLine.Replace("<Who>", "");
-                        outteLine = outteLine.Replace("</Who>", "");
+                        line = line.Replace("<Who>", "");
+                        line = line.Replace("</Who>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             Who.Add(separateStrings[i]);
                         }
                     }
 
-                    if (outteLine.Contains("<When>"))
+                    if (line.Contains("<When>"))
                     {
-                        outteLine = outteLine.Replace("<When>", "");
-                        outteLine = outteLine.Replace("</When>", "");
+                        line = line.Replace("<When>", "");
+                        line = line.Replace("</When>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             When.Add(separateStrings[i]);
                         }
                     }
 
-                    if (outteLine.Contains("<What>"))
+                    if (line.Contains("<What>"))
                     {
-                        outteLine = outteLine.Replace("<What>", "");
-                        outteLine = outteLine.Replace("</What>", "");
+                        line = line.Replace("<What>", "");
+                        line = line.Replace("</What>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             What.Add(separateStrings[i]);
                         }
                     }
 
-                    if (outteLine.Contains("<Where>"))
+                    if (line.Contains("<Where>"))
                     {
-                        outteLine = outteLine.Replace("<Where>", "");
-                        outteLine = outteLine.Replace("</Where>", "");
+                        line = line.Replace("<Where>", "");
+                        line = line.Replace("</Where>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             Where.Add(separateStrings[i]);
                         }
                     }
 
-                    if (outteLine.Contains("<From>"))
+                    if (line.Contains("<From>"))
                     {
-                        outteLine = outteLine.Replace("<From>", "");
-                        outteLine = outteLine.Replace("</From>", "");
+                        line = line.Replace("<From>", "");
+                        line = line.Replace("</From>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             From.Add(separateStrings[i]);
                         }
                     }
 
-                    if (outteLine.Contains("<Operation>"))
+                    if (line.Contains("<Operation>"))
                     {
-                        outteLine = outteLine.Replace("<Operation>", "");
-                        outteLine = outteLine.Replace("</Operation>", "");
+                        line = line.Replace("<Operation>", "");
+                        line = line.Replace("</Operation>", "");
 
-                        string[] separateStrings = outteLine.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] separateStrings = line.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < separateStrings.Length; i++)
                         {
                             Operation.Add(separateStrings[i]);

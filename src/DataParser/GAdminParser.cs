@@ -321,9 +321,9 @@ namespace DataParser
                     break;
 
                 case "RENAME_ROLE":
-                    JObject oldValue7 = new JObject();
-                    oldValue7.Add("name", "NEW_VALUE");
-                    what = "Role-" + objName + " is renamed to " + defaultParser.GetEventParameterFieldValue(evt, "value", oldValue7) + ".";
+                    JObject newRoleName = new JObject();
+                    newRoleName.Add("name", "NEW_VALUE");
+                    what = "Role-" + objName + " is renamed to " + defaultParser.GetEventParameterFieldValue(evt, "value", newRoleName) + ".";
 
                     break;
 
@@ -518,10 +518,10 @@ namespace DataParser
                     JObject oldValue18 = new JObject();
                     oldValue18.Add("name", "OLD_VALUE");
 
-                    JObject oldValue19 = new JObject();
-                    oldValue19.Add("name", "NEW_VALUE");
+                    JObject newSupportMessage = new JObject();
+                    newSupportMessage.Add("name", "NEW_VALUE");
 
-                    what = "Support message for domain " + defaultParser.GetEventParameterFieldValue(evt, "value", domainName19) + " changed from " + defaultParser.GetEventParameterFieldValue(evt, "value", oldValue18) + " to " + defaultParser.GetEventParameterFieldValue(evt, "value", oldValue19) + ".";
+                    what = "Support message for domain " + defaultParser.GetEventParameterFieldValue(evt, "value", domainName19) + " changed from " + defaultParser.GetEventParameterFieldValue(evt, "value", oldValue18) + " to " + defaultParser.GetEventParameterFieldValue(evt, "value", newSupportMessage) + ".";
                     break;
 
                 case "CHANGE_LOGIN_ACTIVITY_TRACE":

@@ -187,14 +187,14 @@ namespace DataParser
                     break;
 
                 case ("change_event_title"):
-                    var titleEvent99 = new JObject();
-                    titleEvent99.Add("name", "old_event_title");
+                    var oldEventTitle = new JObject();
+                    oldEventTitle.Add("name", "old_event_title");
 
-                    var titleEvent100 = new JObject();
-                    titleEvent100.Add("name", "event_title");
+                    var newEventTitle = new JObject();
+                    newEventTitle.Add("name", "event_title");
 
-                    what = "Title of event: " + defaultParser.GetEventParameterFieldValue(evt, "value", titleEvent99)
-                    + " changed to: " + defaultParser.GetEventParameterFieldValue(evt, "value", titleEvent100) + ".";
+                    what = "Title of event: " + defaultParser.GetEventParameterFieldValue(evt, "value", oldEventTitle)
+                    + " changed to: " + defaultParser.GetEventParameterFieldValue(evt, "value", newEventTitle) + ".";
                     break;
                 case ("notification_triggered"):
                     var typeNotification = new JObject();

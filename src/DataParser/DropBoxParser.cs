@@ -59,9 +59,9 @@ namespace DataParser
                 {
                     DateTime prev_dtime = DateTime.MinValue;
                     string[] sep = { "," };
-                    string[] g = RegValue.Split(sep, StringSplitOptions.RemoveEmptyEntries);
-                    if (g.Length == 4)
-                        prev_dtime = Convert.ToDateTime(g[3]);
+                    string[] regParts = RegValue.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                    if (regParts.Length == 4)
+                        prev_dtime = Convert.ToDateTime(regParts[3]);
                     else
                         prev_dtime = Convert.ToDateTime(RegValue);
 
@@ -237,9 +237,9 @@ namespace DataParser
             if (RegValue != "")
             {
                 string[] sep = { "," };
-                string[] g = RegValue.Split(sep, StringSplitOptions.RemoveEmptyEntries);
-                if (g.Length == 4)
-                    FirstRecordTime = Convert.ToDateTime(g[3]);
+                string[] regParts = RegValue.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                if (regParts.Length == 4)
+                    FirstRecordTime = Convert.ToDateTime(regParts[3]);
                 else
                     FirstRecordTime = Convert.ToDateTime(RegValue);
             }

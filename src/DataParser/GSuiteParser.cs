@@ -224,10 +224,10 @@ namespace DataParser
             JToken returnVal = null;
             try
             {
-                JToken parma = evt["parameters"].Where(p => new EqualityComparerOneValue("name").Equals(p, parameter)).First();
-                if (parma != null)
+                JToken matchedParameter = evt["parameters"].Where(p => new EqualityComparerOneValue("name").Equals(p, parameter)).First();
+                if (matchedParameter != null)
                 {
-                    returnVal = parma[fieldName];
+                    returnVal = matchedParameter[fieldName];
                 }
                 if (returnVal == null)
                 {

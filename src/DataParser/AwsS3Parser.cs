@@ -34,7 +34,7 @@ namespace DataParser
                         newEvts = jOb["Records"].Where(record => (string)record["eventSource"] == "s3.amazonaws.com")
                                                  .Select(evt => SelectMapped(evt))
                                                  .Select(evt => SelectManipulated(evt))
-                                                 .Where(evt => !SpecificationFilters.Satisfied(evt));
+                                                 .Where(evt => !SpecificationFilters.Satisfied(evt)).ToList();
                     }
                 }
             }

@@ -100,7 +100,7 @@ namespace DataParser
                     iNumRecords = records.Count;
                     newEvts = jOb[key].Select(evt => SelectMapped(evt))
                                                                .Select(evt => SelectManipulated(evt))
-                                                               .Where(evt => !SpecificationFilters.Satisfied(evt));
+                                                               .Where(evt => !SpecificationFilters.Satisfied(evt)).ToList();
                     if (m_bFirstTime)
                     {
                         newEvts = newEvts.ToList();
@@ -379,7 +379,7 @@ namespace DataParser
             {
                 string pathname = "Software\\Wow6432Node\\SysazoAuditor Suite\\SysazoAuditor Suite\\ActLogs\\" + this.componentName + "\\Universal\\Record";
 
-                RegistryKey rkey = Registry.LocalMachine.OpenSubKey(pathname);
+                using (RegistryKey rkey = Registry.LocalMachine.OpenSubKey(pathname))
                 if (rkey != null)
                 {
                     object myobject = rkey.GetValue("Record");

@@ -1711,7 +1711,7 @@ namespace DataParser
                     JObject userNickName = new JObject();
                     userNickName.Add("name", "USER_NICKNAME");
 
-                    what = defaultParser.GetEventParameterFieldValue(evt, "value", userEmail14) + " created as a nickname of: " + defaultParser.GetEventParameterFieldValue(evt, "value", userNickName) + ".";
+                    what = defaultParser.GetEventParameterFieldValue(evt, "value", userNickName) + " created as a nickname of: " + defaultParser.GetEventParameterFieldValue(evt, "value", userEmail14) + ".";
                     break;
 
                 case "BULK_UPLOAD":
@@ -1923,7 +1923,7 @@ namespace DataParser
                 case "REVOKE_ADMIN_PRIVILEGE":
                     JObject userEmail34 = new JObject();
                     userEmail34.Add("name", "USER_EMAIL");
-                    what = " Admin privilege of: " + defaultParser.GetEventParameterFieldValue(evt, "value", userEmail34) + "revoked.";
+                    what = " Admin privilege of: " + defaultParser.GetEventParameterFieldValue(evt, "value", userEmail34) + " revoked.";
                     break;
 
                 case "REVOKE_ASP":

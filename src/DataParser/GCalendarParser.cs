@@ -276,7 +276,7 @@ namespace DataParser
                     break;
 
                 default:
-                    what = "Operation : " + evtName + "performed on calendar : " + objName + ".";
+                    what = "Operation : " + evtName + " performed on calendar : " + objName + ".";
                     break;
 
             }

@@ -188,7 +188,7 @@ namespace DataParser
                     msg = "The " + defaultParser.GetEventParameterFieldValue(evt, "value", param161) + " is changed from " + defaultParser.GetEventParameterFieldValue(evt, "value", param162) + " to " + defaultParser.GetEventParameterFieldValue(evt, "value", param163) + ".";
                     break;
                 default:
-                    msg = "Operation : " + action + "performed on group : " + group + ".";
+                    msg = "Operation : " + action + " performed on group : " + group + ".";
                     break;
             }
             return msg;

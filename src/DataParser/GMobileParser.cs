@@ -114,7 +114,7 @@ namespace DataParser
                     }
                     break;
                 default:
-                    msg = "Operation : " + action + "performed on device : " + device + ".";
+                    msg = "Operation : " + action + " performed on device : " + device + ".";
                     break;
             }
             return msg;

@@ -35,7 +35,7 @@ namespace DataParser
                     param12.Add("name", "application");
                     JObject param13 = new JObject();
                     param13.Add("name", "has_content_match");
-                    msg = "The matching of rule " + rulename + "for actions "+defaultParser.GetEventParameterFieldValue(evt, "value", param11) + " on "+ defaultParser.GetEventParameterFieldValue(evt, "value", param12) + " is "+ defaultParser.GetEventParameterFieldValue(evt, "value", param13) + ".";
+                    msg = "The matching of rule " + rulename + " for actions "+defaultParser.GetEventParameterFieldValue(evt, "value", param11) + " on "+ defaultParser.GetEventParameterFieldValue(evt, "value", param12) + " is "+ defaultParser.GetEventParameterFieldValue(evt, "value", param13) + ".";
                     break;
                 default:
                     msg = action + " on rule " + rulename + ".";

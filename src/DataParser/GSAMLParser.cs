@@ -37,7 +37,7 @@ namespace DataParser
                     JObject lf_anProp = new JObject();
                     lf_anProp.Add("name", "application_name");
 
-                    what = "Login Failed. Reason : " + defaultParser.GetEventParameterFieldValue(evt, "value", lf_ftProp) + "Application Name : " + defaultParser.GetEventParameterFieldValue(evt, "value", lf_anProp) + ".";
+                    what = "Login Failed. Reason : " + defaultParser.GetEventParameterFieldValue(evt, "value", lf_ftProp) + ". Application Name : " + defaultParser.GetEventParameterFieldValue(evt, "value", lf_anProp) + ".";
                     break;
                 default:
                     what = "";

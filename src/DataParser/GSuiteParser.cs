@@ -33,7 +33,7 @@ namespace DataParser
                         .Where(item => ConditionsSatisfied(item))
                         .SelectMany(evt => SelectMappedMultiple(evt))
                         .Select(evt => SelectManipulated(evt))
-                        .Where(evt => !SpecificationFilters.Satisfied(evt));
+                        .Where(evt => !SpecificationFilters.Satisfied(evt)).ToList();
                 }
             }
             catch (Exception e)
@@ -224,7 +224,7 @@ namespace DataParser
             JToken returnVal = null;
             try
             {
-                JToken matchedParameter = evt["parameters"].Where(p => new EqualityComparerOneValue("name").Equals(p, parameter)).First();
+                JToken matchedParameter = evt["parameters"].Where(p => new EqualityComparerOneValue("name").Equals(p, parameter)).FirstOrDefault();
                 if (matchedParameter != null)
                 {
                     returnVal = matchedParameter[fieldName];

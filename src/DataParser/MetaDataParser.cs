@@ -85,7 +85,7 @@ namespace DataParser
                 DateTime myFileModified = DateTime.Now.AddDays(1);
                 if (!this.timeStampXMLFiles.TryGetValue(myFileMapping, out myFileModified))
                 {
-                    this.timeStampXMLFiles.Add(myFileMapping, myLastModified);
+                    this.timeStampXMLFiles.Add(myFileMapping, DateTime.MinValue);
                 }
 
                 if (myFileModified.CompareTo(myLastModified) != 0)
@@ -112,7 +112,7 @@ namespace DataParser
                 DateTime myFileModified = DateTime.Now.AddDays(1);
                 if (!this.timeStampXMLFiles.TryGetValue(myFileFilter, out myFileModified))
                 {
-                    this.timeStampXMLFiles.Add(myFileFilter, myLastModified);
+                    this.timeStampXMLFiles.Add(myFileFilter, DateTime.MinValue);
                 }
 
                 if (myFileModified.CompareTo(myLastModified) != 0)
@@ -138,7 +138,7 @@ namespace DataParser
                 DateTime myFileModified = DateTime.Now.AddDays(1);
                 if (!this.timeStampXMLFiles.TryGetValue(myFileData, out myFileModified))
                 {
-                    this.timeStampXMLFiles.Add(myFileData, myLastModified);
+                    this.timeStampXMLFiles.Add(myFileData, DateTime.MinValue);
                 }
 
                 if (myFileModified.CompareTo(myLastModified) != 0)
@@ -161,7 +161,7 @@ namespace DataParser
                 DateTime myFileModified = DateTime.Now.AddDays(1);
                 if (!this.timeStampXMLFiles.TryGetValue(myFileSeverity, out myFileModified))
                 {
-                    this.timeStampXMLFiles.Add(myFileSeverity, myLastModified);
+                    this.timeStampXMLFiles.Add(myFileSeverity, DateTime.MinValue);
                 }
 
                 if (myFileModified.CompareTo(myLastModified) != 0)
@@ -818,16 +818,6 @@ namespace DataParser
                 }
             }
 
-            // Severity
-            if (dataManipulation.Severity != null)
-            {
-                if (auditEvent.Severity != null)
-                {
-                    foreach (Manipulations manip in dataManipulation.Severity)
-                        auditEvent.Severity = auditEvent.Severity.Replace(manip.Value, manip.ReplaceWith);
-                }
-            }
-
             // ServerName
             if (dataManipulation.ServerName != null)
             {
@@ -846,6 +836,16 @@ namespace DataParser
             else if (this.specificationSeverityMedium.Satisfied(auditEvent))
             {
                 auditEvent.Severity = EventSeverity.Medium.ToString();
+            }
+
+            // Severity
+            if (dataManipulation.Severity != null)
+            {
+                if (auditEvent.Severity != null)
+                {
+                    foreach (Manipulations manip in dataManipulation.Severity)
+                        auditEvent.Severity = auditEvent.Severity.Replace(manip.Value, manip.ReplaceWith);
+                }
             }
 
             return auditEvent;
@@ -1302,7 +1302,7 @@ namespace DataParser
 
 
             root = (XmlElement)doc.SelectSingleNode("FieldsMapping");
-            if (root != null)
+            if (root != null && FromNodes.Count == 0)
             {
                 XmlElement CreatedNode = doc.CreateElement("From");
                 CreatedNode.InnerText = "";

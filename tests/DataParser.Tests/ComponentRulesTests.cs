@@ -83,13 +83,15 @@ namespace DataParser.Tests
         }
 
         [Fact]
-        public void ManipulationReplacesText()
+        public void ManipulationReplacesTextAndTheSeverityThatTheRulesGive()
         {
             Rules("Manipulation.xml", "<DataManipulation><Who><Manipulations Value=\"@example.com\" ReplaceWith=\"\" /></Who>"
-                                    + "<Operation><Manipulations Value=\"_\" ReplaceWith=\" \" /></Operation></DataManipulation>");
+                                    + "<Operation><Manipulations Value=\"_\" ReplaceWith=\" \" /></Operation>"
+                                    + "<Severity><Manipulations Value=\"Low\" ReplaceWith=\"Info\" /></Severity></DataManipulation>");
+            Rules("Severity.xml", "<SeverityValues><High><FieldValue Who=\"bob\" /></High></SeverityValues>");
 
-            Assert.Equal(new[] { "bot call ended", "bot presentation started", "alice call ended", "bob secret shared" },
-                         Parse().Select(e => e.Who + " " + e.Operation));
+            Assert.Equal(new[] { "bot call ended Info", "bot presentation started Info", "alice call ended Info", "bob secret shared High" },
+                         Parse().Select(e => e.Who + " " + e.Operation + " " + e.Severity));
         }
 
         [Fact]

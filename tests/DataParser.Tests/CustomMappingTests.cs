@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -38,6 +39,7 @@ namespace DataParser.Tests
                 Assert.Equal("call_ended", (string)parser.GetFieldOperation(activity));
                 Assert.Equal("alice@example.com", (string)parser.GetFieldFrom(activity));
                 Assert.Contains("<Name>customerId</Name>", File.ReadAllText(folder.MetaData("Mapping.xml")));
+                Assert.Single(XDocument.Load(folder.MetaData("Mapping.xml")).Root.Elements("From"));
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Errors;
 using Microsoft.Win32;
 using ParserInterfaces;
 using Xunit;
@@ -64,6 +65,10 @@ namespace DataParser.Tests
                              new[] { rename.ServerName, rename.ObjectName, rename.ObjectType, rename.Who, rename.Operation, rename.What, rename.Where, rename.Component, rename.From, rename.Severity });
                 Assert.Equal(new DateTime(2020, 1, 3, 11, 0, 0), rename.When);
                 Assert.Equal(new DateTime(2020, 2, 1, 10, 0, 0), Convert.ToDateTime(Registered("Record")));
+
+                // A record without a time fails the later run itself.
+                string third = folder.RawData("run3.json", "{'events':[{'actor':{'.tag':'app'}}]}");
+                Assert.Throws<SysazoCustomException>(() => new DropBoxParser(component, "OAuth").ParseEvents(third));
             }
         }
 

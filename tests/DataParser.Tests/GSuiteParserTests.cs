@@ -69,7 +69,7 @@ namespace DataParser.Tests
                 "{'name':'login_success','parameters':[{'name':'application_name','value':'Jira'}]},"
               + "{'name':'login_failure','parameters':[{'name':'application_name','value':'Jira'},{'name':'failure_type','value':'failure_app_not_configured_for_user'}]}"));
 
-            Assert.Equal(new[] { "alice@example.com Logged in. Application Name : Jira", "Login Failed. Reason : failure_app_not_configured_for_userApplication Name : Jira." },
+            Assert.Equal(new[] { "alice@example.com Logged in. Application Name : Jira", "Login Failed. Reason : failure_app_not_configured_for_user. Application Name : Jira." },
                          events.Select(e => e.What));
             Assert.All(events, e => Assert.Equal("Login", e.ObjectType));
         }
@@ -77,12 +77,15 @@ namespace DataParser.Tests
         [Fact]
         public void MobileGivesDeviceModelAsObjectAndDeviceTypeAsType()
         {
-            AuditEvent evt = Parse(Item("mobile",
+            List<AuditEvent> events = Parse(Item("mobile",
                 "{'name':'OS_UPDATED_EVENT','parameters':[{'name':'DEVICE_MODEL','value':'Pixel 4'},{'name':'DEVICE_TYPE','value':'ANDROID'},"
-              + "{'name':'OS_PROPERTY','value':'Version'},{'name':'OLD_VALUE','value':'10'},{'name':'NEW_VALUE','value':'11'}]}")).Single();
+              + "{'name':'OS_PROPERTY','value':'Version'},{'name':'OLD_VALUE','value':'10'},{'name':'NEW_VALUE','value':'11'}]},"
+              + "{'name':'DEVICE_SYNC_EVENT','parameters':[{'name':'DEVICE_MODEL','value':'Pixel 4'}]}"));
 
             Assert.Equal(new[] { "Pixel 4", "ANDROID", "OS_UPDATED_EVENT", "Version updated on Pixel 4 from 10 to 11." },
-                         new[] { evt.ObjectName, evt.ObjectType, evt.Operation, evt.What });
+                         new[] { events[0].ObjectName, events[0].ObjectType, events[0].Operation, events[0].What });
+            // A parameter that the event lacks is N/A.
+            Assert.Equal(new[] { "N/A", "Operation : DEVICE_SYNC_EVENT performed on device : Pixel 4." }, new[] { events[1].ObjectType, events[1].What });
         }
 
         [Fact]
@@ -100,11 +103,13 @@ namespace DataParser.Tests
         [Fact]
         public void GroupsGivesGroupEmailAsObject()
         {
-            AuditEvent evt = Parse(Item("groups",
-                "{'name':'add_user','parameters':[{'name':'group_email','value':'team@example.com'},{'name':'user_email','value':'bob@example.com'},{'name':'member_role','value':'MEMBER'}]}")).Single();
+            List<AuditEvent> events = Parse(Item("groups",
+                "{'name':'add_user','parameters':[{'name':'group_email','value':'team@example.com'},{'name':'user_email','value':'bob@example.com'},{'name':'member_role','value':'MEMBER'}]},"
+              + "{'name':'archive_group','parameters':[{'name':'group_email','value':'team@example.com'}]}"));
 
             Assert.Equal(new[] { "team@example.com", "groups", "User bob@example.com added to the group with roles MEMBER." },
-                         new[] { evt.ObjectName, evt.ObjectType, evt.What });
+                         new[] { events[0].ObjectName, events[0].ObjectType, events[0].What });
+            Assert.Equal("Operation : archive_group performed on group : team@example.com.", events[1].What);
         }
 
         [Fact]
@@ -113,7 +118,7 @@ namespace DataParser.Tests
             AuditEvent evt = Parse(Item("rules",
                 "{'name':'rule_match','parameters':[{'name':'rule_name','value':'DLP'},{'name':'actions','value':'block'},{'name':'application','value':'drive'},{'name':'has_content_match','value':'true'}]}")).Single();
 
-            Assert.Equal(new[] { "DLP", "rules", "The matching of rule DLPfor actions block on drive is true." },
+            Assert.Equal(new[] { "DLP", "rules", "The matching of rule DLP for actions block on drive is true." },
                          new[] { evt.ObjectName, evt.ObjectType, evt.What });
         }
 
@@ -129,9 +134,11 @@ namespace DataParser.Tests
         [Fact]
         public void CalendarGivesCalendarIdAsObject()
         {
-            AuditEvent evt = Parse(Item("calendar", "{'name':'create_calendar','parameters':[{'name':'calendar_id','value':'cal1'}]}")).Single();
+            List<AuditEvent> events = Parse(Item("calendar", "{'name':'create_calendar','parameters':[{'name':'calendar_id','value':'cal1'}]},"
+                                                           + "{'name':'print_calendar','parameters':[{'name':'calendar_id','value':'cal1'}]}"));
 
-            Assert.Equal(new[] { "cal1", "Google Calendar", "Calendar created: cal1." }, new[] { evt.ObjectName, evt.ObjectType, evt.What });
+            Assert.Equal(new[] { "cal1", "Google Calendar", "Calendar created: cal1." }, new[] { events[0].ObjectName, events[0].ObjectType, events[0].What });
+            Assert.Equal("Operation : print_calendar performed on calendar : cal1.", events[1].What);
         }
 
         [Fact]
@@ -139,12 +146,14 @@ namespace DataParser.Tests
         {
             List<AuditEvent> events = Parse(Item("admin",
                 "{'type':'DELEGATED_ADMIN_SETTINGS','name':'ASSIGN_ROLE','parameters':[{'name':'ROLE_NAME','value':'Helpdesk'},{'name':'USER_EMAIL','value':'bob@example.com'}]},"
-              + "{'type':'USER_SETTINGS','name':'CREATE_USER','parameters':[{'name':'USER_EMAIL','value':'carol@example.com'}]}"));
+              + "{'type':'USER_SETTINGS','name':'CREATE_USER','parameters':[{'name':'USER_EMAIL','value':'carol@example.com'}]},"
+              + "{'type':'USER_SETTINGS','name':'ADD_NICKNAME','parameters':[{'name':'USER_EMAIL','value':'carol@example.com'},{'name':'USER_NICKNAME','value':'caro@example.com'}]}"));
 
             Assert.Equal(new[] { "Helpdesk", "DELEGATED_ADMIN_SETTINGS", "Role-Helpdesk is assigned to user-bob@example.com." },
                          new[] { events[0].ObjectName, events[0].ObjectType, events[0].What });
             Assert.Equal(new[] { "carol@example.com", "USER_SETTINGS", "carol@example.com created." },
                          new[] { events[1].ObjectName, events[1].ObjectType, events[1].What });
+            Assert.Equal("caro@example.com created as a nickname of: carol@example.com.", events[2].What);
         }
 
         [Fact]

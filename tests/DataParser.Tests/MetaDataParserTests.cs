@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Errors;
@@ -20,6 +21,40 @@ namespace DataParser.Tests
                 SysazoCustomException error = Assert.Throws<SysazoCustomException>(() => new AwsS3Parser("S3Comp").ParseEvents(file));
                 Assert.Equal("Error in parsing events for AWS S3", error.Message);
                 Assert.Equal("Mapping.xml does not exists.", error.InnerException.Message);
+            }
+        }
+
+        [Fact]
+        public void ARecordThatCannotBeMappedFailsParseEventsItself()
+        {
+            using (ComponentFolder folder = new ComponentFolder("GSuite"))
+            {
+                string file = folder.RawData("activities.json", "{'items':[{'id':{'time':'2020-01-01T10:00:00Z','applicationName':'login'}}]}");
+                Assert.Equal("Error in parsing events for GSuite", Assert.Throws<SysazoCustomException>(() => new GSuiteParser("GComp").ParseEvents(file)).Message);
+            }
+            using (ComponentFolder folder = new ComponentFolder("AwsS3"))
+            {
+                string file = folder.RawData("cloudtrail.json", "{'Records':[{'eventSource':'s3.amazonaws.com','eventName':'GetObject'}]}");
+                Assert.Equal("Error in parsing events for AWS S3", Assert.Throws<SysazoCustomException>(() => new AwsS3Parser("S3Comp").ParseEvents(file)).Message);
+            }
+        }
+
+        [Fact]
+        public void AMappingXmlThatFailedToParseIsReadAgainEvenIfUnchanged()
+        {
+            using (ComponentFolder folder = new ComponentFolder("GSuite"))
+            {
+                string mapping = File.ReadAllText(folder.MetaData("Mapping.xml"));
+                DateTime written = File.GetLastWriteTime(folder.MetaData("Mapping.xml"));
+                File.WriteAllText(folder.MetaData("Mapping.xml"), "<FieldsMapping>");
+                File.SetLastWriteTime(folder.MetaData("Mapping.xml"), written);
+                string file = folder.RawData("activities.json", "{'items':[{'id':{'time':'2020-01-01T10:00:00Z','applicationName':'meet'},'events':[{'type':'call','name':'call_ended'}]}]}");
+                GSuiteParser parser = new GSuiteParser("GComp");
+                Assert.Throws<SysazoCustomException>(() => parser.ParseEvents(file));
+
+                File.WriteAllText(folder.MetaData("Mapping.xml"), mapping);
+                File.SetLastWriteTime(folder.MetaData("Mapping.xml"), written);
+                Assert.Equal("call_ended", parser.ParseEvents(file).Single().Operation);
             }
         }
 

@@ -103,7 +103,6 @@ namespace DataParser
                                                                .Where(evt => !SpecificationFilters.Satisfied(evt)).ToList();
                     if (m_bFirstTime)
                     {
-                        newEvts = newEvts.ToList();
                         string temp = m_dtTempTopRecord.ToString();
                         WriteDataInRegistry(temp);
                         RegValue = temp;
